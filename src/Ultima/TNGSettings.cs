@@ -53,8 +53,8 @@ namespace Ultima
 					@"SOFTWARE\solvono\Mibelix\" : 
 					@"SOFTWARE\solvono\Mibelix\" + Context + @"\")) 
 				{
-					// Value names are upper-cased on write. Registry value names are
-					// case-insensitive, so reads need not match the case.
+					// Value names are upper-cased on write, and getSetting upper-cases the name it
+					// reads, so a name matches whatever its case.
 					rk.SetValue(SettingName.ToUpper(), Value);
 				}
 			} catch {}
@@ -71,7 +71,7 @@ namespace Ultima
 				{
 					return null;
 				}
-				string tmp = rk.GetValue(KeyName, "").ToString();
+				string tmp = rk.GetValue(KeyName.ToUpper(), "").ToString();
 				return tmp != "" ? tmp : null;
 			}
 		}
