@@ -12,8 +12,9 @@ namespace Mibelix.Tests
 		public void ImportRestoresExportedSettings()
 		{
 			Registry.CurrentUser.DeleteSubKeyTree(SettingsTests.Key, false);
-			TNGSettings.addSetting("Name", "bar");
+			TNGSettings.addSetting("Name", "bar & <baz>");
 			TNGSettings.addBoolSetting("Flag", "Accounts", true);
+			TNGSettings.addSetting("Host", "Accounts", "a<b & c");
 			string file = Path.GetTempFileName();
 			new regexporter().ExportToFile(file);
 			Registry.CurrentUser.DeleteSubKeyTree(SettingsTests.Key, false);
@@ -21,8 +22,20 @@ namespace Mibelix.Tests
 
 			new regexporter().LoadFromFile(file);
 			File.Delete(file);
-			Assert.Equal("bar", TNGSettings.getSetting("Name"));
+			Assert.Equal("bar & <baz>", TNGSettings.getSetting("Name"));
 			Assert.True(TNGSettings.getBoolSetting("Flag", "Accounts"));
+			Assert.Equal("a<b & c", TNGSettings.getSetting("Host", "Accounts"));
+		}
+
+		[Fact]
+		public void ImportWritesNoKeyOutsideTheSettings()
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\solvono\other", false);
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "<?xml version=\"1.0\"?><SOFTWARE><solvono><other><NAME>x</NAME></other></solvono></SOFTWARE>");
+			new regexporter().LoadFromFile(file);
+			File.Delete(file);
+			Assert.Null(Registry.CurrentUser.OpenSubKey(@"SOFTWARE\solvono\other"));
 		}
 
 		[Fact]

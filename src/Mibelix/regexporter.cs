@@ -48,7 +48,7 @@ namespace Mibelix
 					foreach(string subname in subvalnames)
 					{
 						string keyproper = subname.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
-						sw.WriteLine("<" + keyproper + ">" + newRK.GetValue(subname).ToString() + "</" + keyproper + ">" );
+						sw.WriteLine("<" + keyproper + ">" + System.Security.SecurityElement.Escape(newRK.GetValue(subname).ToString()) + "</" + keyproper + ">" );
 					}
 				}
 			}
@@ -64,34 +64,42 @@ namespace Mibelix
 				return;
 
 			StreamWriter sw = new StreamWriter(Filename);
-			sw.AutoFlush = true;
-
-			// The wrapping SOFTWARE/solvono/mibelix elements mirror the registry path, so import
-			// rebuilds the same key from the element names.
-			sw.WriteLine("<?xml version=\"1.0\"?>");
-			sw.WriteLine("<SOFTWARE>");
-			sw.WriteLine("<solvono>");
-			sw.WriteLine("	<mibelix>");
-
-			string[] keynames = m_key.GetSubKeyNames();
-			foreach(string keyname in keynames)
+			try
 			{
-				string keyproper = keyname.ToUpper();
-				sw.WriteLine("<" + keyname + ">");
-				writeSubKey(keyname,ref sw);
-				sw.WriteLine("</" + keyname + ">");				
-			}
+				sw.AutoFlush = true;
 
-			string[] valuenames = m_key.GetValueNames();
-			foreach(string valuename in valuenames)
+				// The wrapping SOFTWARE/solvono/mibelix elements mirror the registry path, so import
+				// rebuilds the same key from the element names.
+				sw.WriteLine("<?xml version=\"1.0\"?>");
+				sw.WriteLine("<SOFTWARE>");
+				sw.WriteLine("<solvono>");
+				sw.WriteLine("	<mibelix>");
+
+				string[] keynames = m_key.GetSubKeyNames();
+				foreach(string keyname in keynames)
+				{
+					string keyproper = keyname.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+					sw.WriteLine("<" + keyproper + ">");
+					writeSubKey(keyname,ref sw);
+					sw.WriteLine("</" + keyproper + ">");				
+				}
+
+				string[] valuenames = m_key.GetValueNames();
+				foreach(string valuename in valuenames)
+				{
+					string keyproper = valuename.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+					sw.WriteLine(string.Format("<{0}>{1}</{2}>",keyproper,System.Security.SecurityElement.Escape(m_key.GetValue(valuename).ToString()),keyproper));
+				}
+
+				sw.WriteLine("	</mibelix>");
+				sw.WriteLine("</solvono>");
+				sw.WriteLine("</SOFTWARE>");
+			}
+			finally
 			{
-				sw.WriteLine(string.Format("<{0}>{1}</{2}>",valuename,m_key.GetValue(valuename).ToString(),valuename));
+				sw.Close();
+				m_key.Close();
 			}
-
-			sw.WriteLine("	</mibelix>");
-			sw.WriteLine("</solvono>");
-			sw.WriteLine("</SOFTWARE>");
-			sw.Close();
 		}
 
 		public void ParseChildNodex(XmlNode x)
@@ -143,6 +151,9 @@ namespace Mibelix
 					// relative name.
 					if(newpath.StartsWith(@"\"))
 						newpath = newpath.Remove(0,1);
+					// Only the settings key and its subkeys are written, whatever the file's element names.
+					if(!newpath.Equals(RootKey, StringComparison.OrdinalIgnoreCase) && !newpath.StartsWith(RootKey + @"\", StringComparison.OrdinalIgnoreCase))
+						break;
 					key = Registry.CurrentUser.CreateSubKey(newpath);
 					
 					try 
