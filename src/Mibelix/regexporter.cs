@@ -9,7 +9,7 @@ namespace Mibelix
 	{
 		public const string RootKey = @"Software\solvono\mibelix";
 
-		private string m_path = @"Software\solvono\mibelix";		
+		private string m_path = RootKey;		
 		public string path = "";
 
 		XmlDocument xdoc = new XmlDocument();
@@ -120,7 +120,7 @@ namespace Mibelix
 				if (x.FirstChild != null)
 					m_key.SetValue(x.Name,x.FirstChild.Value.ToString());
 				
-				m_path = @"Software\solvono\mibelix\"+x.ParentNode.ParentNode.Name;
+				m_path = RootKey + @"\"+x.ParentNode.ParentNode.Name;
 			}
 		}
 
@@ -145,7 +145,7 @@ namespace Mibelix
 				case XmlNodeType.Text:
 					string xname = x.ParentNode.Name;
 					string newpath = path.Substring(0,path.LastIndexOf('\\'));
-					string xvalue = (x.Value==null)?"":x.Value.ToString();
+					string xvalue = (x.Value==null)?"":x.Value;
 					RegistryKey key;
 					// The path is built with a leading backslash, and CreateSubKey needs a
 					// relative name.
