@@ -180,9 +180,9 @@ namespace Mibelix
 			// Without a resolver, no external DTDs or entities are fetched while loading.
 			xmlDoc.XmlResolver = null;
 			xmlDoc.Load(Filename);
-			foreach (XmlNode xmlnl in xmlDoc.ChildNodes) 
+			foreach (XmlNode node in xmlDoc.ChildNodes) 
 			{
-				ParseChilds(xmlnl,true);
+				ParseChilds(node,true);
 			}
 		}
 	}
