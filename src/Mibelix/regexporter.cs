@@ -23,6 +23,14 @@ namespace Mibelix
 		public bool exportSettings = true;
 
 		/// <summary>
+		/// The element name for a registry key or value name, by the rule in writeSubKey's summary.
+		/// </summary>
+		private static string elementName(string name)
+		{
+			return name.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+		}
+
+		/// <summary>
 		/// Only keys without subkeys have their values written. A key that has subkeys contributes
 		/// only its children. Names become element names: angle brackets turn into spaces, the ends
 		/// are trimmed, and inner spaces become underscores, so "a &lt;b&gt;" becomes "a__b".
@@ -36,7 +44,7 @@ namespace Mibelix
 				{
 					foreach(string subname in subkeynames)
 					{
-						string keyproper = subname.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+						string keyproper = elementName(subname);
 						sw.WriteLine("	<"+keyproper+">");
 						writeSubKey(Keyname + "\\" +subname,ref sw);
 						sw.WriteLine("	</"+keyproper+">");
@@ -47,7 +55,7 @@ namespace Mibelix
 					string[] subvalnames = newRK.GetValueNames();
 					foreach(string subname in subvalnames)
 					{
-						string keyproper = subname.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+						string keyproper = elementName(subname);
 						sw.WriteLine("<" + keyproper + ">" + System.Security.SecurityElement.Escape(newRK.GetValue(subname).ToString()) + "</" + keyproper + ">" );
 					}
 				}
@@ -78,7 +86,7 @@ namespace Mibelix
 				string[] keynames = m_key.GetSubKeyNames();
 				foreach(string keyname in keynames)
 				{
-					string keyproper = keyname.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+					string keyproper = elementName(keyname);
 					sw.WriteLine("<" + keyproper + ">");
 					writeSubKey(keyname,ref sw);
 					sw.WriteLine("</" + keyproper + ">");				
@@ -87,7 +95,7 @@ namespace Mibelix
 				string[] valuenames = m_key.GetValueNames();
 				foreach(string valuename in valuenames)
 				{
-					string keyproper = valuename.Replace("<"," ").Replace(">"," ").Trim().Replace(" ","_");
+					string keyproper = elementName(valuename);
 					sw.WriteLine(string.Format("<{0}>{1}</{2}>",keyproper,System.Security.SecurityElement.Escape(m_key.GetValue(valuename).ToString()),keyproper));
 				}
 
